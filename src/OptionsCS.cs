@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BepInEx;
 using BepInEx.Logging;
-using HUD;
 using Menu;
 using Menu.Remix.MixedUI;
 using On;

@@ -7,9 +7,6 @@ using System.Security.Permissions;
 using System.Security;
 using Menu.Remix;
 using On;
-using IL;
-using DevInterface;
-using MoreSlugcats;
 
 namespace Pause_Controller_Switcher
 {
