@@ -25,7 +25,7 @@ public class FAtlasManager
         images.Add(path);
     }
 
-    public bool HasImage(string name) => images.Contains(name);
+    internal bool HasImage(string name) => images.Contains(name);
 }
 
 public class FSprite
