@@ -89,8 +89,9 @@ namespace Pause_Controller_Switcher
 
           
            
-            // This adds ControlInit to ControlMap again each time the page is initialized, on top
-            // of the hook added at mod init.
+            // ControlInit is taken off first, so initializing the page again never stacks it on the
+            // hook added at mod init; ControlMap keeps exactly one.
+            On.Menu.ControlMap.ctor -= ControlInit;
             On.Menu.ControlMap.ctor += ControlInit;
 
             //set the the active sprite based on the string

@@ -50,12 +50,16 @@ public class JobTests
         page.options.Value = "Switch Pro Controller";
         Array.ForEach(Previews(page), preview => preview.isVisible = true);
         page.Initialize();
+        page.Initialize();
         OpTab tab = Assert.Single(page.Tabs);
         OpListBox list = tab.items.OfType<OpListBox>().Single();
         Assert.Same(page.options, list.configurable);
         Assert.Equal(4, list.items.Count);
         Assert.Same(page.selector, tab.items.OfType<OpCheckBox>().Single().configurable);
         Assert.Equal(new[] { page.NSPS }, Previews(page).Where(preview => preview.isVisible));
+        // Opening the page again stacks no second ControlInit on the one added at the start.
+        var hooks = (Delegate)typeof(On.Menu.ControlMap).GetField("ctor", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        Assert.Single(hooks.GetInvocationList(), hook => hook.Target == page);
     }
 
     [Fact]
