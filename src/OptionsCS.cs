@@ -72,10 +72,10 @@ namespace Pause_Controller_Switcher
                 new OpCheckBox(this.selector, 100f, 100f),
                 new OpListBox(this.options, new Vector2(200f, 150f), 160f, new List<ListItem>
                 {
-                    new ListItem("Xbox", 2147483647),
-                    new ListItem("PS5 Dual Sense", 2147483647),
-                    new ListItem("PS4 Dual Shock", 2147483647),
-                    new ListItem("Switch Pro Controller", 2147483647)
+                    new ListItem("Xbox", int.MaxValue),
+                    new ListItem("PS5 Dual Sense", int.MaxValue),
+                    new ListItem("PS4 Dual Shock", int.MaxValue),
+                    new ListItem("Switch Pro Controller", int.MaxValue)
                 }, 5, true),
                 new OpLabelLong(new Vector2(0, 450), new Vector2(100f, 100f), "Select a controller", true)
 
