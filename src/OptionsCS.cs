@@ -167,7 +167,7 @@ namespace Pause_Controller_Switcher
                 // ControlMap constructor body does not run.
                 if (options.Value == "Xbox")
                 {
-                ; orig.Invoke(self, menu, owner, pos, Options.ControlSetup.Preset.XBox, selector.Value);
+                    orig.Invoke(self, menu, owner, pos, Options.ControlSetup.Preset.XBox, selector.Value);
                 }
                 else if (options.Value == "PS5 Dual Sense")
                 {
